@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Web.Http;
+using SoldaNo.Models;
+using System.Data.Entity;
+
+namespace SoldaNo.Controllers
+{
+    public class ValuesController : ApiController
+    {
+        db5ecc8aeae96c41b78740a77b00921b33Entities db = new db5ecc8aeae96c41b78740a77b00921b33Entities();
+        // GET api/values
+        public IEnumerable<Recipe> GetRecipe()
+        {
+            return db.Recipes;
+        }
+        public IEnumerable<Ingredient> GetIngredient()
+        {
+            return db.Ingredients;
+        }
+        // GET api/values/5
+        public Recipe GetRecipe(int id)
+        {
+            Recipe r=db.Recipes.Find(id);
+             return (r);
+        }
+        public Ingredient GetIngredient(int id)
+        {
+            Ingredient i = db.Ingredients.Find(id);
+            return (i);
+        }
+
+        // POST api/values
+        public void PostRecipe([FromBody]Recipe value)
+        {
+            db.Recipes.Add(value);
+            db.SaveChanges();
+        }
+        public void PostIngredient([FromBody] Ingredient value)
+        {
+            db.Ingredients.Add(value);
+            db.SaveChanges();
+        }
+        // PUT api/values/5
+        public void Put(int id, [FromBody]Recipe  value)
+        {
+       
+        }
+
+        // DELETE api/values/5
+        public void DeleteRecipe(int id)
+        {
+            var R = db.Recipes.Find(id);
+            db.Recipes.Remove(R);
+            db.SaveChanges();
+        }
+        public void DeleteIngredient(int id)
+        {
+            var R = db.Ingredients.Find(id);
+            db.Ingredients.Remove(R);
+            db.SaveChanges();
+        }
+    }
+}
