@@ -15,6 +15,8 @@ if [ -n "$missing" ]; then
 fi
 
 dotnet build "$root/src/SoldaNo.csproj" -nologo -v q -clp:ErrorsOnly
+db="$root/src/App_Data/recipes.db"
+[ -f "$db" ] || sqlite3 "$db" < "$root/src/App_Data/schema.sql"
 
 run=$(mktemp -d)
 cat > "$run/nginx.conf" <<CONF

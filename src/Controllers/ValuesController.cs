@@ -44,7 +44,9 @@ namespace SoldaNo.Controllers
         // PUT api/values/5
         public void Put(int id, [FromBody]Recipe  value)
         {
-       
+            value.Id = id;
+            db.Entry(value).State = EntityState.Modified;
+            db.SaveChanges();
         }
 
         // DELETE api/values/5
