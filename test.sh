@@ -76,8 +76,7 @@ page /Home/Delete/3 > /dev/null
 check "Delete removes the recipe" test "$(page /Home/Dashboard | grep -c -e '>Zarda<' -e '>Halwa<')" = 1
 
 check "Logout goes to the home page" test "$(goes /Account/Logout)" = "200 $url/Home/Index"
-check "then Dashboard wants a login again" guarded /Home/Dashboard
-check "pages without a session go to Login" guarded /Home/AddIngredient /Home/Ingredient /Home/AddRecipe /Home/EditRecipe/2 /Home/EditIngredient/2
+check "then every page wants a login again" guarded /Home/Dashboard /Home/AddIngredient /Home/Ingredient /Home/AddRecipe /Home/EditRecipe/2 /Home/EditIngredient/2
 
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]

@@ -1,8 +1,5 @@
 namespace SoldaNo.Models
 {
-    using System;
-    using System.Collections.Generic;
-    
     public partial class Ingredient
     {
         public int Id { get; set; }

@@ -1,7 +1,5 @@
 namespace SoldaNo.Models
 {
-    using System;
-    using System.Collections.Generic;
     using System.ComponentModel.DataAnnotations;
     
     public partial class User
