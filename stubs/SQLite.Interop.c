@@ -21,16 +21,13 @@ static void last_rows_affected(sqlite3_context *ctx, int argc, sqlite3_value **a
     sqlite3_result_int(ctx, sqlite3_changes(sqlite3_context_db_handle(ctx)));
 }
 
-/* charindex(needle, haystack[, start]): the 1-based character position of needle, 0 when absent. */
+/* charindex(needle, haystack): the 1-based character position of needle, 0 when absent. */
 static void charindex(sqlite3_context *ctx, int argc, sqlite3_value **argv)
 {
     const unsigned char *needle = sqlite3_value_text(argv[0]);
     const unsigned char *haystack = sqlite3_value_text(argv[1]);
     if (!needle || !haystack) return;
-    const unsigned char *from = haystack;
-    for (int start = argc > 2 ? sqlite3_value_int(argv[2]) : 1; start > 1 && *from; start--)
-        while ((*++from & 0xC0) == 0x80);
-    const char *found = strstr((const char *)from, (const char *)needle);
+    const char *found = strstr((const char *)haystack, (const char *)needle);
     sqlite3_result_int(ctx, found ? chars(haystack, (const unsigned char *)found - haystack) + 1 : 0);
 }
 
@@ -41,7 +38,6 @@ int sqlite3_open_interop(const char *name, const char *vfs, int flags, int extFu
     {
         sqlite3_create_function(*db, "last_rows_affected", 0, SQLITE_UTF8, 0, last_rows_affected, 0, 0);
         sqlite3_create_function(*db, "charindex", 2, SQLITE_UTF8, 0, charindex, 0, 0);
-        sqlite3_create_function(*db, "charindex", 3, SQLITE_UTF8, 0, charindex, 0, 0);
     }
     return rc;
 }
