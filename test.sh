@@ -55,6 +55,7 @@ check "and then adds no user" test "$(sqlite3 $db 'SELECT count(*) FROM Users')"
 page /Account/Register -d Email=cook@recipedesk.example -d Password=secret > /dev/null
 check "VerifyLogin refuses a wrong password" grep -q "Enter Valid Email or Password" <<< "$(page /Account/VerifyLogin -d $admin -d Password=wrong)"
 check "VerifyLogin refuses all but the admin" grep -q "Enter Valid Email or Password" <<< "$(page /Account/VerifyLogin -d Email=cook@recipedesk.example -d Password=secret)"
+check "and opens no session for them" guarded /Home/Dashboard
 check "the admin's login opens Dashboard" test "$(goes /Account/VerifyLogin -d $admin -d Password=secret)" = "200 $url/Home/Dashboard"
 
 page /Home/SubmitIngredient -d Name=Saffron -d Type=Spice -d Urdu=Zafran > /dev/null
@@ -76,6 +77,8 @@ page /Home/Delete/3 > /dev/null
 check "Delete removes the recipe" test "$(page /Home/Dashboard | grep -c -e '>Zarda<' -e '>Halwa<')" = 1
 
 check "Logout goes to the home page" test "$(goes /Account/Logout)" = "200 $url/Home/Index"
+for p in UpdateConfirm/4 UpdateIngredient/2 SubmitRecipe SubmitIngredient Delete/4; do page /Home/$p -d Title=Kulfi -d Name=Ghee -d PrepTime=1 -d CookTime=1 > /dev/null; done
+check "and every change is refused" test "$(sqlite3 $db 'SELECT group_concat(Title) FROM Recipes; SELECT group_concat(Name) FROM Ingredients')" = $'Kheer,Halwa\nMilk,Saffron,Salt'
 check "then every page wants a login again" guarded /Home/Dashboard /Home/AddIngredient /Home/Ingredient /Home/AddRecipe /Home/EditRecipe/2 /Home/EditIngredient/2
 
 echo "$pass passed, $fail failed"

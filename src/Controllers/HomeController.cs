@@ -80,6 +80,7 @@ namespace SoldaNo.Controllers
          //This method submits Ingredient details in database.
         public ActionResult SubmitIngredient(Ingredient I)
         {
+            if (Session["UserProfile"] == null) return LoginFirst();
             home.SubmitIngredient(I);
 
             return RedirectToAction("Ingredient");
@@ -103,6 +104,7 @@ namespace SoldaNo.Controllers
          //This method submits recipe details in database.
         public ActionResult SubmitRecipe(Recipe R)
         {
+            if (Session["UserProfile"] == null) return LoginFirst();
             home.SubmitRecipe(R);
 
             return RedirectToAction("Dashboard");
@@ -174,6 +176,7 @@ namespace SoldaNo.Controllers
          //recipe details page(that created from admin).
         public ActionResult Delete(int id)
         {
+            if (Session["UserProfile"] == null) return LoginFirst();
             home.Delete(id);
             return RedirectToAction("Dashboard");
         }
@@ -183,6 +186,7 @@ namespace SoldaNo.Controllers
         //recipe details page(that created from admin).
         public ActionResult UpdateConfirm(int id)
         {
+            if (Session["UserProfile"] == null) return LoginFirst();
             home.UpdateConfirm(id);
             return RedirectToAction("Dashboard");
         }
@@ -191,10 +195,16 @@ namespace SoldaNo.Controllers
          //This action use to update the ingredient from Ingredient Page.
         public ActionResult UpdateIngredient(int id)
         {
+            if (Session["UserProfile"] == null) return LoginFirst();
             home.UpdateIngredient(id);
             return RedirectToAction("Ingredient");
         }
 
-
+        //This sends a visitor without a session to the Login page, as the pages above do.
+        private ActionResult LoginFirst()
+        {
+            TempData["LoginMsg"] = "First Login to Proceed";
+            return RedirectToAction("Login", "Account");
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using SoldaNo.Models;
@@ -53,14 +54,22 @@ namespace SoldaNo.Controllers
         public void DeleteRecipe(int id)
         {
             var R = db.Recipes.Find(id);
+            if (R == null) throw new HttpResponseException(HttpStatusCode.NotFound);
             db.Recipes.Remove(R);
             db.SaveChanges();
         }
         public void DeleteIngredient(int id)
         {
             var R = db.Ingredients.Find(id);
+            if (R == null) throw new HttpResponseException(HttpStatusCode.NotFound);
             db.Ingredients.Remove(R);
             db.SaveChanges();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) db.Dispose();
+            base.Dispose(disposing);
         }
     }
 }

@@ -15,7 +15,6 @@ namespace SoldaNo.Models
             if (U != null && U.Password == Password)
             {
                 b = true;
-                HttpContext.Current.Session["UserProfile"] = U;
             }
             return b;
         }
@@ -28,6 +27,7 @@ namespace SoldaNo.Models
                 if (Email == "admin@recipedesk.example")
                 {
                     b = true;
+                    HttpContext.Current.Session["UserProfile"] = c;
                 }
             }
             return b;

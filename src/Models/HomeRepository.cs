@@ -29,6 +29,7 @@ namespace SoldaNo.Models
         public void Delete(int id)
         {
             var R = db.Recipes.Find(id);
+            if (R == null) return;
             db.Recipes.Remove(R);
             db.SaveChanges();
         }
@@ -41,6 +42,7 @@ namespace SoldaNo.Models
         public void DeleteIng(int id)
         {
             var I = db.Ingredients.Find(id);
+            if (I == null) return;
             db.Ingredients.Remove(I);
             db.SaveChanges();
         }
