@@ -9,7 +9,7 @@ namespace SoldaNo.Controllers
 {
     public class ValuesController : ApiController
     {
-        db5ecc8aeae96c41b78740a77b00921b33Entities db = new db5ecc8aeae96c41b78740a77b00921b33Entities();
+        RecipesEntities db = new RecipesEntities();
         // GET api/values
         public IEnumerable<Recipe> GetRecipe()
         {

@@ -6,7 +6,7 @@ namespace SoldaNo.Models
 {
     public class AccountRepository:IAccount
     {
-        db5ecc8aeae96c41b78740a77b00921b33Entities db = new db5ecc8aeae96c41b78740a77b00921b33Entities();
+        RecipesEntities db = new RecipesEntities();
         
         public bool IsValid(string Email, string Password)
         {

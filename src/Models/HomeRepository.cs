@@ -7,7 +7,7 @@ namespace SoldaNo.Models
 {
     public class HomeRepository : IHome
     {
-        db5ecc8aeae96c41b78740a77b00921b33Entities db = new db5ecc8aeae96c41b78740a77b00921b33Entities();
+        RecipesEntities db = new RecipesEntities();
         
         
         public void SubmitRecipe(Recipe R)

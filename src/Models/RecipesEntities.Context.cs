@@ -3,10 +3,10 @@ namespace SoldaNo.Models
     using System.Data.Entity;
     using System.Data.Entity.Infrastructure;
     
-    public partial class db5ecc8aeae96c41b78740a77b00921b33Entities : DbContext
+    public partial class RecipesEntities : DbContext
     {
-        public db5ecc8aeae96c41b78740a77b00921b33Entities()
-            : base("name=db5ecc8aeae96c41b78740a77b00921b33Entities")
+        public RecipesEntities()
+            : base("name=RecipesEntities")
         {
         }
     
