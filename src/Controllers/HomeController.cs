@@ -73,8 +73,7 @@ namespace SoldaNo.Controllers
         //TThis Page Provide view of recipe details(that created from admin).
         public ActionResult RecipeDetails(int id)
         {
-            Recipe R = home.RecipeDetails(id);
-            return View(R);
+            return View(home.RecipeDetails(id));
         }
 
          //This method submits Ingredient details in database.
@@ -117,27 +116,21 @@ namespace SoldaNo.Controllers
         {
             
             
-            List<Recipe> Recipes = home.SearchRecipe(keyword);
-               
-            return PartialView("Search", Recipes);
+            return PartialView("Search", home.SearchRecipe(keyword));
         }
 
 
         //This Action Provide Partial View of all Ingredients.
         public PartialViewResult Dropdown()
         {
-            List<Ingredient> Ingredients = home.Dropdown();
-
-            return PartialView("Dropdown", Ingredients);
+            return PartialView("Dropdown", home.Dropdown());
         }
 
         //This Action Provide Partial View of all Ingredients(that entered by Admin).
         public PartialViewResult SearchIngredients(string keyword)
         {
 
-            List<Ingredient> Ingredients = home.SearchIngredient(keyword);
-
-            return PartialView("SearchIng", Ingredients);
+            return PartialView("SearchIng", home.SearchIngredient(keyword));
         }
 
         //This Action provide Edit Recipe Page.
@@ -145,8 +138,7 @@ namespace SoldaNo.Controllers
         {
             if (Session["UserProfile"]!=null)
             {
-                Recipe R = home.EditRecipe(id);
-                return View(R);
+                return View(home.EditRecipe(id));
             }
             else
             {
@@ -161,8 +153,7 @@ namespace SoldaNo.Controllers
         {
             if (Session["UserProfile"]!=null)
             {
-                Ingredient I = home.EditIngredient(id);
-                return View(I);
+                return View(home.EditIngredient(id));
             }
             else
             {
