@@ -22,13 +22,11 @@ namespace SoldaNo.Controllers
         // GET api/values/5
         public Recipe GetRecipe(int id)
         {
-            Recipe r=db.Recipes.Find(id);
-             return (r);
+            return db.Recipes.Find(id);
         }
         public Ingredient GetIngredient(int id)
         {
-            Ingredient i = db.Ingredients.Find(id);
-            return (i);
+            return db.Ingredients.Find(id);
         }
 
         // POST api/values
