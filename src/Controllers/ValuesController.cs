@@ -58,9 +58,9 @@ namespace SoldaNo.Controllers
         }
         public void DeleteIngredient(int id)
         {
-            var R = db.Ingredients.Find(id);
-            if (R == null) throw new HttpResponseException(HttpStatusCode.NotFound);
-            db.Ingredients.Remove(R);
+            var I = db.Ingredients.Find(id);
+            if (I == null) throw new HttpResponseException(HttpStatusCode.NotFound);
+            db.Ingredients.Remove(I);
             db.SaveChanges();
         }
 
