@@ -1,6 +1,5 @@
 using SoldaNo.Models;
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
